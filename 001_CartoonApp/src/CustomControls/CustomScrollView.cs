@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace CartoonApp.CustomControls
+{
+	public class CustomScrollView : ScrollView
+	{
+		public CustomScrollView()
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace CartoonApp.Interfaces
+{
+    public interface ICloseApp
+    {
+        void CloseApp();
+    }
+}

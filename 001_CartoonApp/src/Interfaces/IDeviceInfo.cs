@@ -1,0 +1,9 @@
+namespace CartoonApp.Interfaces
+{
+    public interface IDeviceInfo
+    {
+        string GetDeviceId();
+        int GetWidth();
+        int GetHeight();
+    }
+}

@@ -1,0 +1,8 @@
+namespace CartoonApp.Interfaces
+{
+    public interface IKeyboardHelper
+    {
+        void HideKeyboard();
+        void ShowKeyboard();
+    }
+}

@@ -1,0 +1,7 @@
+namespace CartoonApp.Interfaces
+{
+    public interface IRatingService
+    {
+        void ShowRatingPrompt();
+    }
+}

@@ -1,0 +1,8 @@
+namespace CartoonApp.Interfaces
+{
+    public interface IStatusBar
+    {
+        void HideStatusBar();
+        void ShowStatusBar();
+    }
+}
