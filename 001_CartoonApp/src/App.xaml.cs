@@ -11,7 +11,6 @@ using CartoonApp.Views;
 using CartoonApp.Views.Detail;
 using Plugin.Settings.Abstractions;
 using System.Globalization;
-using CartoonApp.DataAccess;
 using Newtonsoft.Json;
 using CartoonApp.APIs.Models;
 using System.Linq;
@@ -45,6 +44,25 @@ namespace CartoonApp
         #endregion
 
         public static LoginUser objLoggedInUser;
+        public static get_login.RootObject response;
+
+        // LoginPage hands the logged-in user on through these two, kept where LoadHomePage, Sidemenu and ProfilePage read it.
+        public static string UserInfo
+        {
+            get { return StorageMethod.LoginUserSetting; }
+            set { StorageMethod.LoginUserSetting = value; }
+        }
+
+        public static bool isUserLogin
+        {
+            get { return StorageMethod.LoginStatus == "LOGIN"; }
+            set
+            {
+                StorageMethod.LoginStatus = value ? "LOGIN" : "LOGOUT";
+                if (value)
+                    StorageMethod.FreeUser = "NO";
+            }
+        }
         public static bool isFromNotification;
         public static bool isHelpFromSideMenu;
         public App()

@@ -4,7 +4,7 @@ namespace CartoonApp.APIs
 {
     public class ServiceConstants
     {
-        public const String BaseApiUrl = "https://comics.example/wp-content/themes/comicpress/webservices/";
+        public static readonly String BaseApiUrl = Environment.GetEnvironmentVariable("CARTOON_API_URL") ?? "https://comics.example/wp-content/themes/comicpress/webservices/";
 
         #region Members API
 

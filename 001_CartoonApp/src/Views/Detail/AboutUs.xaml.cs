@@ -3,7 +3,6 @@ using CartoonApp.Interfaces;
 using CartoonApp.Resources;
 using CartoonApp.Storage;
 using CartoonApp.Utilities;
-using CartoonApp.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,7 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.CustomControls;
-using CartoonApp.Models.Output;
 using CartoonApp.Resources;
 using CartoonApp.Utilities;
-using CartoonApp.ViewModels;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using System;

@@ -1,5 +1,5 @@
 using CartoonApp.APIs.APICalls;
-using CartoonApp.APIs.Models.get_comicSubCategory;
+using static CartoonApp.APIs.Models.get_comicSubCategory;
 using CartoonApp.CustomControls;
 using System;
 using System.Collections.ObjectModel;

@@ -1,7 +1,7 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.APIs.Models;
-using CartoonApp.APIs.Models.get_comicListing;
-using CartoonApp.APIs.Models.get_historyDetail;
+using static CartoonApp.APIs.Models.get_comicListing;
+using static CartoonApp.APIs.Models.get_historyDetail;
 using CartoonApp.CustomControls;
 using CartoonApp.Resources;
 using CartoonApp.Utilities;
@@ -56,7 +56,7 @@ namespace CartoonApp.Views.Menu
                 SelectedDate = dateTime.ToString("dd-MM-yyyy")
 
             };
-            RepsonseResult<RootObject> response = await objgetApi.historyComicListing(objHisobj);
+            RepsonseResult<get_historyDetail.RootObject> response = await objgetApi.historyComicListing(objHisobj);
             if (response.Status)
             {
                 Loading.IsLoading(false);

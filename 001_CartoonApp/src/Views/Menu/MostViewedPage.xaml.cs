@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using CartoonApp.APIs.APICalls;
-using CartoonApp.APIs.Models.get_comicListing;
+using static CartoonApp.APIs.Models.get_comicListing;
 using CartoonApp.CustomControls;
 using CartoonApp.Utilities;
 using Xamarin.Forms;

@@ -239,7 +239,7 @@ namespace CartoonApp.Views.Menu
         public  void Most_ViewedTapped(object sender, EventArgs e)
         {
             IsPresented = false;
-            Detail = new NavigationPageGradientHeader(new Views.MostViewedPage())
+            Detail = new NavigationPageGradientHeader(new Views.Menu.MostViewedPage())
             {
                 LeftColor = Color.Black,
                 RightColor = Color.Black

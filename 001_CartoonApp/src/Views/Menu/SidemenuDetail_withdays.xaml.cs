@@ -1,7 +1,6 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.CustomControls;
 using CartoonApp.Utilities;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;

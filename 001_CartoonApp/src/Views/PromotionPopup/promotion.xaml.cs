@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CartoonApp.Views.Menu;
-using CartoonApp.Util;
 using CartoonApp.Helper;
 using Rg.Plugins.Popup.Animations;
 using CartoonApp.Resources;

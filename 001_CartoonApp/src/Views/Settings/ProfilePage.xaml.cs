@@ -1,6 +1,6 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.APIs.Models;
-using CartoonApp.APIs.Models.get_profileDetail;
+using static CartoonApp.APIs.Models.get_profileDetail;
 using CartoonApp.APIs.Models.ResultModel.LoginResult;
 using CartoonApp.CustomControls;
 using CartoonApp.Helper;
@@ -50,7 +50,7 @@ namespace CartoonApp.Views.Settings
 
             try
             {
-                var data = await APIProcessData.PostApiProcess<get_user_profile, RepsonseResult<RootObject>>(new get_user_profile()
+                var data = await APIProcessData.PostApiProcess<get_user_profile, APIs.Models.ResultModel.LoginResult.RepsonseResult<APIs.Models.ResultModel.LoginResult.RootObject>>(new get_user_profile()
                 {
                     userid = App.objLoggedInUser.id.ToString(),
                     email = txtEmail.Text,
@@ -61,7 +61,7 @@ namespace CartoonApp.Views.Settings
                 {
 
                     StorageMethod.LoginUserSetting = JsonConvert.SerializeObject(objLogin);
-                    RootObject getProfile = data.result;
+                    var getProfile = data.result;
                     App.objLoggedInUser.id = getProfile.id;
                     App.objLoggedInUser.email = getProfile.email;
                     App.objLoggedInUser.first_name = getProfile.first_name;

@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 using CartoonApp.Resources;
 using CartoonApp.APIs.APICalls;
 using CartoonApp.APIs.Models;
-using CartoonApp.APIs.Models.get_forgotDetail;
+using static CartoonApp.APIs.Models.get_forgotDetail;
 using Plugin.Settings;
 using CartoonApp.CustomControls;
 

@@ -1,6 +1,6 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.APIs.Models;
-using CartoonApp.APIs.Models.get_registration;
+using static CartoonApp.APIs.Models.get_registration;
 using CartoonApp.CustomControls;
 using CartoonApp.Resources;
 using CartoonApp.Utilities;

@@ -1,6 +1,5 @@
 using CartoonApp.APIs.APICalls;
 using CartoonApp.APIs.Models;
-using CartoonApp.Constants;
 using CartoonApp.CustomControls;
 using CartoonApp.Interfaces;
 using CartoonApp.Views.Detail;

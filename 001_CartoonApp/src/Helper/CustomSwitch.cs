@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace CartoonApp.Helper
+{
+    public class CustomSwitch : Switch
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CartoonApp.Utilities
+{
+    public static class Utility
+    {
+    }
+}
