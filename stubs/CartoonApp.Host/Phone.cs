@@ -41,6 +41,9 @@ namespace CartoonApp.Host
         readonly ConditionalWeakTable<Page, object> watched = new ConditionalWeakTable<Page, object>();
         readonly object subscriber = new object();
 
+        /// <summary>The phone started last: Forms' global state belongs to it.</summary>
+        public static Phone Current { get; private set; }
+
         public PhoneSettings Settings { get; }
         public Dispatcher Dispatcher { get; } = new Dispatcher();
         public App App { get; private set; }
@@ -51,7 +54,8 @@ namespace CartoonApp.Host
         /// <summary>What a platform head does: Forms' services, the app's device services, then App itself, started and shown.</summary>
         public static Phone Start(PhoneSettings settings)
         {
-            var phone = new Phone(settings);
+            Current?.Dispatcher.Stop();
+            var phone = Current = new Phone(settings);
             Directory.CreateDirectory(settings.DataFolder);
             CrossSettings.FilePath = Path.Combine(settings.DataFolder, "settings.json");
             UserDialogs.Instance = phone;
@@ -77,6 +81,7 @@ namespace CartoonApp.Host
                 MessagingCenter.Subscribe<Page, AlertArguments>(phone.subscriber, Page.AlertSignalName, (page, alert) => phone.alerts.Add(alert));
                 MessagingCenter.Subscribe<string>(phone.subscriber, "ImplementCode", _ => DependencyService.Get<ICloseApp>().CloseApp());
                 MessagingCenter.Subscribe<string>(phone.subscriber, "Share", link => phone.Show("[share] " + link));
+                MessagingCenter.Subscribe<string>(phone.subscriber, "NotificationCall", _ => phone.Show("[notification] " + App.ImageString));
 
                 phone.App = new App();
                 phone.App.DescendantAdded += (s, e) => phone.EnablePlatform(e.Element);

@@ -29,8 +29,11 @@ namespace CartoonApp.Host
 
         public bool IsOnThread => Thread.CurrentThread == thread;
 
-        /// <summary>Nothing queued, and no async void handler still running (one that waits on an open alert may be left).</summary>
-        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && (Volatile.Read(ref operations) == 0 || alertOpen);
+        /// <summary>Set while an animation runs.</summary>
+        public volatile bool Animating;
+
+        /// <summary>Nothing queued, no animation, and no async void handler still running (one that waits on an open alert may be left).</summary>
+        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && !Animating && (Volatile.Read(ref operations) == 0 || alertOpen);
 
         void Loop()
         {
@@ -75,20 +78,22 @@ namespace CartoonApp.Host
         public void Stop() => queue.CompleteAdding();
     }
 
+    /// <summary>Forms keeps one ticker for the process: it ticks on the main thread of the phone started last.</summary>
     class HostTicker : Ticker
     {
-        readonly Dispatcher dispatcher;
         Timer timer;
 
-        public HostTicker(Dispatcher dispatcher) { this.dispatcher = dispatcher; }
-
         protected override void EnableTimer()
-            => timer = new Timer(_ => dispatcher.Post(__ => SendSignals(), null), null, 0, 16);
+        {
+            Phone.Current.Dispatcher.Animating = true;
+            timer = new Timer(_ => Phone.Current.Dispatcher.Post(__ => SendSignals(), null), null, 0, 16);
+        }
 
         protected override void DisableTimer()
         {
             timer?.Dispose();
             timer = null;
+            Phone.Current.Dispatcher.Animating = false;
         }
     }
 
@@ -113,7 +118,7 @@ namespace CartoonApp.Host
 
         public void BeginInvokeOnMainThread(Action action) => phone.Dispatcher.Post(_ => action(), null);
 
-        public Ticker CreateTicker() => new HostTicker(phone.Dispatcher);
+        public Ticker CreateTicker() => new HostTicker();
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
@@ -143,7 +148,7 @@ namespace CartoonApp.Host
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
             => new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the stand-in phone");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new HostStorage(Path.Combine(phone.Settings.DataFolder, "store"));
 
         public void OpenUriAction(Uri uri) => phone.Show("[open] " + uri);
 
@@ -160,6 +165,29 @@ namespace CartoonApp.Host
         public void QuitApplication() => phone.Close();
 
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(Size.Zero);
+    }
+
+    /// <summary>The app's own store (Forms keeps its image cache there), a folder under the phone's data folder.</summary>
+    class HostStorage : IIsolatedStorageFile
+    {
+        readonly string root;
+
+        public HostStorage(string root) { this.root = root; }
+
+        string Full(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+            => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     class HostSystemResources : ISystemResourcesProvider

@@ -101,7 +101,9 @@ namespace CartoonApp.Host
                     toggle.IsToggled = value == "on" || value == "true";
                     break;
                 case TimePicker time:
+                    ((IElementController)time).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                     time.Time = TimeSpan.Parse(value, CultureInfo.InvariantCulture);
+                    ((IElementController)time).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     break;
                 case Calendar calendar:
                     calendar.ClickDate(DateTime.ParseExact(value, "dd/MM/yyyy", CultureInfo.InvariantCulture));
@@ -149,21 +151,21 @@ namespace CartoonApp.Host
         IEnumerable<Page> VisiblePages()
         {
             var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
-            return popup != null ? new Page[] { popup } : Current(App.MainPage);
+            return popup != null ? new Page[] { popup } : Shown(App.MainPage);
         }
 
-        static IEnumerable<Page> Current(Page page)
+        static IEnumerable<Page> Shown(Page page)
         {
             switch (page)
             {
                 case null:
                     return Enumerable.Empty<Page>();
                 case MasterDetailPage master:
-                    return (master.IsPresented ? Current(master.Master) : Enumerable.Empty<Page>()).Concat(Current(master.Detail));
+                    return (master.IsPresented ? Shown(master.Master) : Enumerable.Empty<Page>()).Concat(Shown(master.Detail));
                 case NavigationPage navigation:
-                    return Current(navigation.CurrentPage);
+                    return Shown(navigation.CurrentPage);
                 case TabbedPage tabs:
-                    return new Page[] { tabs }.Concat(Current(tabs.CurrentPage));
+                    return new Page[] { tabs }.Concat(Shown(tabs.CurrentPage));
                 default:
                     return new[] { page };
             }
