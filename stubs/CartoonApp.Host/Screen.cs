@@ -90,7 +90,7 @@ namespace CartoonApp.Host
             else if (App.MainPage is MasterDetailPage master && master.IsPresented)
                 master.IsPresented = false;
             else if (!(App.MainPage is MasterDetailPage md ? md.Detail : App.MainPage).SendBackButtonPressed())
-                Show("[back: nothing to go back to]");
+                App.ShowAlertToClose();
         }
 
         static void Set(Element element, string value)
