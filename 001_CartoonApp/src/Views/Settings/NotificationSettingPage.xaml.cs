@@ -22,6 +22,7 @@ namespace CartoonApp.Views.Settings
         {
             InitializeComponent();
             objgetApi = new GetApi();
+            getSettings();
         }
         public async void getSettings()
         {

@@ -90,7 +90,7 @@ namespace CartoonApp.Views.Settings
                 new ShowSnackbar(error.Item1);
                 Console.WriteLine(e);
             }
-
+            Loading.IsLoading(false);
         }
 
         void actionSubmitclick(object sender, EventArgs e)
