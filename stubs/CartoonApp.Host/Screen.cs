@@ -80,8 +80,21 @@ namespace CartoonApp.Host
             }
         }
 
-        static Dictionary<string, object> Payload(string[] pairs)
-            => pairs.Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => (object)(p.Length > 1 ? p[1] : ""));
+        /// <summary>key=value pairs; a word without '=' goes on the value before it.</summary>
+        static Dictionary<string, object> Payload(string[] words)
+        {
+            var payload = new Dictionary<string, object>();
+            string key = null;
+            foreach (var word in words)
+            {
+                var pair = word.Split('=', 2);
+                if (pair.Length == 2)
+                    payload[key = pair[0]] = pair[1];
+                else if (key != null)
+                    payload[key] += " " + word;
+            }
+            return payload;
+        }
 
         void Back()
         {
