@@ -43,7 +43,11 @@ namespace CartoonApp.Host
             switch (words[0])
             {
                 case "tap":
-                    Tap(Find(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 0));
+                    var tapped = Find(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 0);
+                    if (tapped is Button pictured && Tappable(pictured) && Source(pictured.ImageSource) == rest[0])
+                        TapImage(pictured);
+                    else
+                        Tap(tapped);
                     break;
                 case "type":
                     var entry = Find(rest[0], 0) as InputView ?? throw new ArgumentException(rest[0] + " is no entry");
@@ -139,13 +143,21 @@ namespace CartoonApp.Host
             throw new ArgumentException("nothing happens on a tap there");
         }
 
+        /// <summary>The image of a button that has tap recognizers of its own: they take the tap, not the button's click.</summary>
+        static void TapImage(Button button)
+        {
+            foreach (var tap in button.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                tap.SendTapped(button);
+        }
+
         /// <summary>The n-th visible element whose x:Name, text, image or handler is the target.</summary>
         Element Find(string target, int n)
             => Elements().Where(e => Matches(e, target)).Skip(n).FirstOrDefault() ?? throw new ArgumentException("no " + target + " on the screen");
 
         static bool Matches(Element e, string target)
             => NameOf(e) == target || TextOf(e) == target || Handlers(e).Contains(target)
-               || (e is ToolbarItem item && item.IconImageSource is FileImageSource icon && icon.File == target);
+               || (e is ToolbarItem item && item.IconImageSource is FileImageSource icon && icon.File == target)
+               || (e is Button button && Tappable(button) && button.ImageSource is FileImageSource image && image.File == target);
 
         /// <summary>The pages the user sees now: an open popup, else the current page, with the side menu when it is open.</summary>
         IEnumerable<Page> VisiblePages()
@@ -250,7 +262,7 @@ namespace CartoonApp.Host
                 case Editor editor:
                     return "editor" + Tail(e) + ": \"" + editor.Text + "\"";
                 case Button button:
-                    return "button" + Tail(e) + ": " + button.Text;
+                    return "button" + Tail(e) + ": " + button.Text + (Tappable(e) && button.ImageSource != null ? " (image " + Source(button.ImageSource) + ")" : "");
                 case ImageButton imageButton:
                     return "imagebutton" + Tail(e) + ": " + Source(imageButton.Source);
                 case Image image when NameOf(e) != null || Tappable(e):

@@ -48,6 +48,7 @@ namespace CartoonApp.Tests.App
         {
             CartoonApp.App.isFromNotification = false;
             CartoonApp.App.isHelpFromSideMenu = false;
+            CartoonApp.App.isFirstTimeAppLaunch = true;
             CartoonApp.App.objLoggedInUser = null;
             CartoonApp.Utilities.AppConstants.IsAppResume = false;
             CrossInAppBilling.Current = Store;

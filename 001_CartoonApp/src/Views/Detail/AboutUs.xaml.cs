@@ -93,7 +93,6 @@ namespace CartoonApp.Views.Detail
                     if (purchase == null)
                     {
                         StorageMethod.subscribeValue = "No";
-                        MessagingCenter.Send<string>("true", "ShowHistoryButton");
                         return;
                     }
 
@@ -182,7 +181,6 @@ namespace CartoonApp.Views.Detail
                     StorageMethod.subscribeValue = "No";
                     DependencyService.Get<ISecureStorageService>().Store("Subscription", "No");
                     new ShowSnackbar(AppResources.Purchase_unsuccessful);
-                    MessagingCenter.Send<string>("true", "ShowHistoryButton");
                     return;
                 }
 

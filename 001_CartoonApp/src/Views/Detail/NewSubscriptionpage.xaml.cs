@@ -119,8 +119,6 @@ namespace CartoonApp.Views.Detail
                             StorageMethod.subscribeValue = "No";
                             DependencyService.Get<Interfaces.ISecureStorageService>().Store("Subscription", "No");
                             new ShowSnackbar(AppResources.Purchase_unsuccessful);
-
-                            MessagingCenter.Send<string>("true", "ShowHistoryButton");
                         }
                         else
                         {
@@ -226,8 +224,6 @@ namespace CartoonApp.Views.Detail
                             if (purchase == null)
                             {
                                 StorageMethod.subscribeValue = "No";
-
-                                MessagingCenter.Send<string>("true", "ShowHistoryButton");
                             }
                             else
                             {

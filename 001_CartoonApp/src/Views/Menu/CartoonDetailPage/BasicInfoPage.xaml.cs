@@ -87,7 +87,6 @@ namespace CartoonApp.Views.Menu.CartoonDetailPage
 					DependencyService.Get<ISecureStorageService>().Store("Subscription", "No");
 
 					new ShowSnackbar(AppResources.Purchase_unsuccessful);
-					MessagingCenter.Send<string>("true", "ShowHistoryButton");
 				}
 				else
 				{
