@@ -49,7 +49,6 @@ namespace CartoonApp.Tests.App
             CartoonApp.App.isFirstTimeAppLaunch = true;
             CartoonApp.App.isFromNotification = false;
             CartoonApp.App.isHelpFromSideMenu = false;
-            CartoonApp.App.isFirstTimeAppLaunch = true;
             CartoonApp.App.objLoggedInUser = null;
             CartoonApp.Utilities.AppConstants.IsAppResume = false;
             CrossInAppBilling.Current = Store;
