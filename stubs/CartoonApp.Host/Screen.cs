@@ -253,7 +253,7 @@ namespace CartoonApp.Host
                     return "button" + Tail(e) + ": " + button.Text;
                 case ImageButton imageButton:
                     return "imagebutton" + Tail(e) + ": " + Source(imageButton.Source);
-                case Image image when NameOf(e) != null || Tappable(e):
+                case Image image when NameOf(e) != null || Tappable(e) || image.Source is UriImageSource:
                     return "image" + Tail(e) + ": " + Source(image.Source);
                 case Switch toggle:
                     return "switch" + Tail(e) + ": " + (toggle.IsToggled ? "on" : "off");

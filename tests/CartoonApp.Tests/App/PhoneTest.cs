@@ -46,6 +46,7 @@ namespace CartoonApp.Tests.App
         /// <summary>A phone process starts with the app's statics as the app sets them, and the unpaid store.</summary>
         protected static Phone Start(string dataFolder = null, string platform = "Android", bool offline = false)
         {
+            CartoonApp.App.isFirstTimeAppLaunch = true;
             CartoonApp.App.isFromNotification = false;
             CartoonApp.App.isHelpFromSideMenu = false;
             CartoonApp.App.objLoggedInUser = null;

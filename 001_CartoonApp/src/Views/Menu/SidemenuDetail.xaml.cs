@@ -49,7 +49,8 @@ namespace CartoonApp.Views.Menu
             base.OnAppearing();
 
             App.isDashboardPage = true;
-            Title = AppResources.Sidemenu_Home;
+            if (!(Parent is TabbedPage))
+                Title = AppResources.Sidemenu_Home;
 
             #region On First Launch call the PromotionalMessage API
 
@@ -70,7 +71,8 @@ namespace CartoonApp.Views.Menu
         {
             base.OnDisappearing();
 
-            Title = "";
+            if (!(Parent is TabbedPage))
+                Title = "";
             AppConstants.IsAppResume = false;
 
             App.isDashboardPage = false;
