@@ -10,14 +10,9 @@ namespace Plugin.InAppBilling
 {
     public enum ItemType { InAppPurchase, Subscription }
 
-    public enum PurchaseState { Purchased, Canceled, Refunded, Purchasing, Failed, Restored, Deferred, PaymentPending, Unknown }
+    public enum PurchaseState { Purchased }
 
-    public enum PurchaseError
-    {
-        BillingUnavailable, DeveloperError, ItemUnavailable, GeneralError, UserCancelled,
-        AppStoreUnavailable, PaymentNotAllowed, PaymentInvalid, InvalidProduct, ProductRequestFailed,
-        RestoreFailed, ServiceUnavailable, AlreadyOwned, NotOwned
-    }
+    public enum PurchaseError { AppStoreUnavailable, BillingUnavailable, PaymentInvalid, PaymentNotAllowed, UserCancelled }
 
     public class InAppBillingPurchaseException : Exception
     {
@@ -30,7 +25,6 @@ namespace Plugin.InAppBilling
     public class InAppBillingProduct
     {
         public string ProductId { get; set; }
-        public string Name { get; set; }
         public string LocalizedPrice { get; set; }
     }
 
@@ -71,7 +65,7 @@ namespace Plugin.InAppBilling
 
             public Task<IEnumerable<InAppBillingProduct>> GetProductInfoAsync(ItemType itemType, params string[] productIds)
                 => Task.FromResult(productIds.Where(Catalogue.ContainsKey)
-                    .Select(id => new InAppBillingProduct { ProductId = id, Name = id, LocalizedPrice = Catalogue[id] }));
+                    .Select(id => new InAppBillingProduct { ProductId = id, LocalizedPrice = Catalogue[id] }));
 
             public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)
                 => Task.FromResult(Enumerable.Empty<InAppBillingPurchase>());

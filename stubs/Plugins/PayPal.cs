@@ -6,7 +6,7 @@ namespace PayPal.Forms.Abstractions
 {
     public enum PayPalStatus { Cancelled, Error, Successful }
 
-    public enum PaymentIntent { Sale, Authorize, Order }
+    public enum PaymentIntent { Sale, Order }
 
     public class PayPalItem
     {

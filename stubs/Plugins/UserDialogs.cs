@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace Acr.UserDialogs
 {
-    public enum ToastPosition { Top, Bottom }
+    public enum ToastPosition { Bottom }
 
     public class ToastConfig
     {
@@ -25,13 +25,7 @@ namespace Acr.UserDialogs
 
     public static class UserDialogs
     {
-        public static IUserDialogs Instance { get; set; } = new ConsoleDialogs();
-
-        class ConsoleDialogs : IUserDialogs
-        {
-            public void ShowLoading(string title) => Console.WriteLine("[loading] " + title);
-            public void HideLoading() => Console.WriteLine("[loading off]");
-            public void Toast(ToastConfig config) => Console.WriteLine("[toast] " + config.Message);
-        }
+        /// <summary>The host's dialogs: it shows them on its screen.</summary>
+        public static IUserDialogs Instance { get; set; }
     }
 }

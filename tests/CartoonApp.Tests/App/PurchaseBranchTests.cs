@@ -131,7 +131,7 @@ namespace CartoonApp.Tests.App
             public Task DisconnectAsync() => Task.CompletedTask;
 
             public Task<IEnumerable<InAppBillingProduct>> GetProductInfoAsync(ItemType itemType, params string[] productIds)
-                => Task.FromResult(productIds.Select(id => new InAppBillingProduct { ProductId = id, Name = id, LocalizedPrice = "5 €" }));
+                => Task.FromResult(productIds.Select(id => new InAppBillingProduct { ProductId = id, LocalizedPrice = "5 €" }));
 
             public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)
                 => Task.FromResult(Earlier == null ? Enumerable.Empty<InAppBillingPurchase>()
