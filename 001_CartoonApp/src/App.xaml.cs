@@ -167,19 +167,22 @@ namespace CartoonApp
                         MessagingCenter.Send<string>("true", "NotificationSound");
                         string sTitle = string.Format("{0}", p.Data["gcm.notification.CartoonImageURL"]);
                         // The image page replaces the current one only after the user confirms
-                        // with "Ok".
-                        if (await CurrentInstance.MainPage.DisplayAlert("Image URL", sTitle, "Ok", "Cancel"))
+                        // with "Ok", both on the main thread.
+                        Device.BeginInvokeOnMainThread(async () =>
                         {
-                            try
+                            if (await CurrentInstance.MainPage.DisplayAlert("Image URL", sTitle, "Ok", "Cancel"))
                             {
-                                ImageString = string.Format("{0}", p.Data["gcm.notification.CartoonImageURL"]);
-                                isFromNotification = true;
-                                MainPage = new WebViewImage();
+                                try
+                                {
+                                    ImageString = string.Format("{0}", p.Data["gcm.notification.CartoonImageURL"]);
+                                    isFromNotification = true;
+                                    MainPage = new WebViewImage();
+                                }
+                                catch (Exception )
+                                { 
+                                }
                             }
-                            catch (Exception )
-                            { 
-                            }
-                        }
+                        });
 
                     }
                 }
@@ -292,7 +295,7 @@ namespace CartoonApp
 
                 string strIn = inputString.ToString().Trim();
 
-                Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+                Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
                 var match = regex.Match(strIn);
                 if (match.Success)
                 {

@@ -39,17 +39,23 @@ namespace CartoonApp.Host
         readonly List<string> shown = new List<string>();
         readonly List<AlertArguments> alerts = new List<AlertArguments>();
         readonly ConditionalWeakTable<Page, object> watched = new ConditionalWeakTable<Page, object>();
+        readonly ConditionalWeakTable<Element, object> rendered = new ConditionalWeakTable<Element, object>();
         readonly object subscriber = new object();
 
         /// <summary>The phone started last: Forms' global state belongs to it.</summary>
         public static Phone Current { get; private set; }
 
         public PhoneSettings Settings { get; }
-        public Dispatcher Dispatcher { get; } = new Dispatcher();
+        public Dispatcher Dispatcher { get; }
         public App App { get; private set; }
         public bool Closed { get; private set; }
 
-        Phone(PhoneSettings settings) { Settings = settings; }
+        Phone(PhoneSettings settings)
+        {
+            Settings = settings;
+            Dispatcher = new Dispatcher(e => Show("[crash] " + e.GetBaseException().Message));
+            _ = NetworkActivity.Busy; // watches the network from the first start
+        }
 
         /// <summary>What a platform head does: Forms' services, the app's device services, then App itself, started and shown.</summary>
         public static Phone Start(PhoneSettings settings)
@@ -78,7 +84,11 @@ namespace CartoonApp.Host
                 DependencyService.RegisterSingleton<IRatingService>(services);
                 DependencyService.RegisterSingleton<ICloseApp>(services);
                 DependencyService.RegisterSingleton<IDownloader>(new Downloader(phone));
-                MessagingCenter.Subscribe<Page, AlertArguments>(phone.subscriber, Page.AlertSignalName, (page, alert) => phone.alerts.Add(alert));
+                MessagingCenter.Subscribe<Page, AlertArguments>(phone.subscriber, Page.AlertSignalName, (page, alert) =>
+                {
+                    Current.Dispatcher.CheckThread("An alert");
+                    phone.alerts.Add(alert);
+                });
                 MessagingCenter.Subscribe<string>(phone.subscriber, "ImplementCode", _ => DependencyService.Get<ICloseApp>().CloseApp());
                 MessagingCenter.Subscribe<string>(phone.subscriber, "Share", link => phone.Show("[share] " + link));
                 MessagingCenter.Subscribe<string>(phone.subscriber, "NotificationCall", _ => phone.Show("[notification] " + App.ImageString));
@@ -88,7 +98,10 @@ namespace CartoonApp.Host
                 phone.App.PropertyChanging += (s, e) =>
                 {
                     if (e.PropertyName == nameof(Application.MainPage))
+                    {
+                        Current.Dispatcher.CheckThread("The main page");
                         ((IPageController)phone.App.MainPage)?.SendDisappearing();
+                    }
                 };
                 phone.App.PropertyChanged += (s, e) =>
                 {
@@ -126,7 +139,7 @@ namespace CartoonApp.Host
             for (var waited = 0; quiet < 5 && waited < timeoutMs; waited += 20)
             {
                 Thread.Sleep(20);
-                quiet = Dispatcher.IsIdle(OpenAlert != null) ? quiet + 1 : 0;
+                quiet = Dispatcher.IsIdle(OpenAlert != null) && (!Loading || waited >= LoadingPatience) ? quiet + 1 : 0;
             }
         }
 
@@ -155,9 +168,22 @@ namespace CartoonApp.Host
 
         public AlertArguments OpenAlert => alerts.FirstOrDefault(a => !a.Result.Task.IsCompleted);
 
-        void IUserDialogs.ShowLoading(string title) => Show("[loading] " + title);
+        /// <summary>Whether the loading indicator shows: the user waits for it, a few seconds at most.</summary>
+        public bool Loading { get; private set; }
 
-        void IUserDialogs.HideLoading() => Show("[loading off]");
+        const int LoadingPatience = 3000;
+
+        void IUserDialogs.ShowLoading(string title)
+        {
+            Loading = true;
+            Show("[loading] " + title);
+        }
+
+        void IUserDialogs.HideLoading()
+        {
+            Loading = false;
+            Show("[loading off]");
+        }
 
         void IUserDialogs.Toast(ToastConfig config) => Show("[toast] " + config.Message);
 
@@ -165,6 +191,11 @@ namespace CartoonApp.Host
         {
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            if (!rendered.TryGetValue(element, out _))
+            {
+                rendered.Add(element, null);
+                element.PropertyChanging += (view, change) => Current.Dispatcher.CheckThread(view.GetType().Name + "." + change.PropertyName);
+            }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 EnablePlatform(child);
         }

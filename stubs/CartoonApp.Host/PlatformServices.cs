@@ -1,6 +1,8 @@
 // Stand-in for a phone's platform head: the main thread, timers, device facts and the services Forms asks of a platform.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
@@ -18,22 +20,31 @@ namespace CartoonApp.Host
     {
         readonly BlockingCollection<(SendOrPostCallback, object)> queue = new BlockingCollection<(SendOrPostCallback, object)>();
         readonly Thread thread;
+        readonly Action<Exception> crashed;
         int queued;
         int operations;
 
-        public Dispatcher()
+        public Dispatcher(Action<Exception> crashed)
         {
+            this.crashed = crashed;
             thread = new Thread(Loop) { IsBackground = true, Name = "main" };
             thread.Start();
         }
 
         public bool IsOnThread => Thread.CurrentThread == thread;
 
+        /// <summary>A phone's views and alerts may be touched from its main thread alone.</summary>
+        public void CheckThread(string what)
+        {
+            if (!IsOnThread)
+                throw new InvalidOperationException(what + " was touched off the main thread");
+        }
+
         /// <summary>Set while an animation runs.</summary>
         public volatile bool Animating;
 
         /// <summary>Nothing queued, no animation, and no async void handler still running (one that waits on an open alert may be left).</summary>
-        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && !Animating && (Volatile.Read(ref operations) == 0 || alertOpen);
+        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && !Animating && !NetworkActivity.Busy && (Volatile.Read(ref operations) == 0 || alertOpen);
 
         void Loop()
         {
@@ -41,7 +52,7 @@ namespace CartoonApp.Host
             foreach (var (callback, state) in queue.GetConsumingEnumerable())
             {
                 try { callback(state); }
-                catch (Exception e) { Console.WriteLine("[crash] " + e); }
+                catch (Exception e) { crashed(e); }
                 finally { Interlocked.Decrement(ref queued); }
             }
         }
@@ -49,7 +60,8 @@ namespace CartoonApp.Host
         public override void Post(SendOrPostCallback d, object state)
         {
             Interlocked.Increment(ref queued);
-            queue.Add((d, state));
+            try { queue.Add((d, state)); }
+            catch (InvalidOperationException) { Interlocked.Decrement(ref queued); } // a phone that was stopped runs nothing more
         }
 
         public override void Send(SendOrPostCallback d, object state)
@@ -76,6 +88,34 @@ namespace CartoonApp.Host
         public override SynchronizationContext CreateCopy() => this;
 
         public void Stop() => queue.CompleteAdding();
+    }
+
+    /// <summary>The phone's network activity: the HTTP requests sent from any thread and not yet answered.</summary>
+    sealed class NetworkActivity : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        static int open;
+
+        static NetworkActivity() => DiagnosticListener.AllListeners.Subscribe(new NetworkActivity());
+
+        public static bool Busy => Volatile.Read(ref open) > 0;
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(this);
+        }
+
+        public void OnNext(KeyValuePair<string, object> e)
+        {
+            if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                Interlocked.Increment(ref open);
+            else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                Interlocked.Decrement(ref open);
+        }
+
+        public void OnCompleted() { }
+
+        public void OnError(Exception error) { }
     }
 
     /// <summary>Forms keeps one ticker for the process: it ticks on the main thread of the phone started last.</summary>

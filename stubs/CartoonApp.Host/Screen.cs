@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using Plugin.FirebasePushNotification;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -74,7 +75,8 @@ namespace CartoonApp.Host
                     master.IsPresented = !master.IsPresented;
                     break;
                 case "push":
-                    CrossFirebasePushNotification.Current.Receive(Payload(rest));
+                    // The push service hands a received message to the app on a thread of its own.
+                    Task.Run(() => CrossFirebasePushNotification.Current.Receive(Payload(rest))).Wait();
                     break;
                 case "open":
                     CrossFirebasePushNotification.Current.Open(Payload(rest));

@@ -1,5 +1,6 @@
 // Stand-in for the app's web service: the PHP endpoints under ServiceConstants.BaseApiUrl, served in memory from comics.json.
 using System.Globalization;
+using System.Net;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -46,15 +47,15 @@ public static class ComicsServerApp
     static IResult Json(object o) => Results.Text(JsonSerializer.Serialize(o, Out), "application/json; charset=utf-8");
     static IResult Fail(string message, object? data = null) => Json(new { status = false, message, data });
 
-    // Query keys take their last value (as PHP's $_GET did); values are percent-decoded ('+' stays '+'); form fields override.
+    // Query keys take their last value and are decoded as PHP's $_GET does ('+' is a space); form fields override.
     static async Task<Dictionary<string, string>> Params(HttpRequest req)
     {
         var d = new Dictionary<string, string>(StringComparer.Ordinal);
         foreach (var part in (req.QueryString.Value ?? "").TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries))
         {
             int i = part.IndexOf('=');
-            var key = Uri.UnescapeDataString(i < 0 ? part : part[..i]).Trim();
-            if (key.Length > 0) d[key] = i < 0 ? "" : Uri.UnescapeDataString(part[(i + 1)..]).Trim();
+            var key = WebUtility.UrlDecode(i < 0 ? part : part[..i]).Trim();
+            if (key.Length > 0) d[key] = i < 0 ? "" : WebUtility.UrlDecode(part[(i + 1)..]).Trim();
         }
         if (req.HasFormContentType)
             foreach (var kv in await req.ReadFormAsync()) d[kv.Key] = (kv.Value.LastOrDefault() ?? "").Trim();

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Net.Http;
 using CartoonApp.Host;
 using CartoonApp.Resources;
@@ -89,14 +88,14 @@ namespace CartoonApp.Tests.App
             phone.Do("tap btnRegisterAction");
             Assert.Contains("[open] https://www.dentalclinic.example/privacidad/", phone.Do("tap actionPrivacyClick"));
             var email = NewEmail();
-            phone.Do("type txtFirstName Ana");
-            phone.Do("type txtLastName Lopez");
+            phone.Do("type txtFirstName Ana María");
+            phone.Do("type txtLastName López & Cía");
             phone.Do("type txtEmail " + email);
-            phone.Do("type txtPassword clave1");
-            phone.Do("type txtConfrim clave1");
+            phone.Do("type txtPassword cla&ve #1+");
+            phone.Do("type txtConfrim cla&ve #1+");
             Assert.Contains(AppResources.VerifiedAccounttext, phone.Do("tap btnRegisterAction"));
             Assert.Contains("== LoginPage", phone.Do("answer " + AppResources.OkText));
-            Assert.Contains("\"status\":true", Call(Server, $"login.php?email={email}&password=clave1"));
+            Assert.Contains("\"first_name\":\"Ana María\",\"last_name\":\"López & Cía\"", Call(Server, $"login.php?email={email}&password={Uri.EscapeDataString("cla&ve #1+")}"));
 
             phone.Do("tap btnRegisterAction");
             phone.Do("type txtFirstName Ana");
@@ -146,18 +145,8 @@ namespace CartoonApp.Tests.App
             phone.Do("menu");
             Assert.Contains("entry txtFirstName: \"Beatriz\"", phone.Do("tap lblProfile"));
 
-            // No way to the service: every request goes through a proxy that is not there.
-            var proxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-            try
-            {
-                phone.Do("type txtFirstName Carla");
-                Assert.Contains("[toast] " + AppResources.Validation_InternetConnectionError, phone.Do("tap actionSubmitclick"));
-            }
-            finally
-            {
-                WebRequest.DefaultWebProxy = proxy;
-            }
+            phone.Do("type txtFirstName Carla");
+            WithoutService(() => Assert.Contains("[toast] " + AppResources.Validation_InternetConnectionError, phone.Do("tap actionSubmitclick")));
         }
 
         [Fact]
@@ -170,17 +159,29 @@ namespace CartoonApp.Tests.App
             Assert.Contains("switch objSwitch [switchToggle]: off", screen);
             Assert.DoesNotContain("notificationPicker", screen);
 
-            Assert.Contains("time notificationPicker", phone.Do("set objSwitch on"));
+            Assert.Contains("time notificationPicker: 00:00", phone.Do("set objSwitch on"));
+            Assert.Contains("[toast] Settings updated", phone.Do("tap actionSubmitclick"));
+            var midnight = TimeZoneInfo.ConvertTimeToUtc(DateTime.Today, TimeZoneInfo.Local).ToString("HH:mm:ss");
+            var id = CartoonApp.App.objLoggedInUser.user_id;
+            Assert.Contains($"\"receive_notification\":\"1\",\"notification_time\":\"{midnight}\"", Call(Server, "get_settings.php?user_id=" + id));
+
             phone.Do("set notificationPicker 08:30");
             Assert.Contains("[toast] Settings updated", phone.Do("tap actionSubmitclick"));
             var utc = TimeZoneInfo.ConvertTimeToUtc(DateTime.Today.AddHours(8.5), TimeZoneInfo.Local).ToString("HH:mm:ss");
-            var id = CartoonApp.App.objLoggedInUser.user_id;
             Assert.Contains($"\"receive_notification\":\"1\",\"notification_time\":\"{utc}\"", Call(Server, "get_settings.php?user_id=" + id));
 
             phone.Do("menu");
             screen = phone.Do("tap lblSetting");
             Assert.Contains("switch objSwitch [switchToggle]: on", screen);
             Assert.Contains("time notificationPicker: 08:30", screen);
+
+            // Without the service, opening the page and saving each tell it and take the loading off.
+            WithoutService(() =>
+            {
+                phone.Do("menu");
+                Assert.Matches(@"\[toast\] .+\n(.*\n)*== NotificationSettingPage", phone.Do("tap lblSetting"));
+                Assert.Matches(@"\[loading off\]\n\[toast\] .+\n", phone.Do("tap actionSubmitclick"));
+            });
         }
 
         [Fact]
@@ -210,6 +211,14 @@ namespace CartoonApp.Tests.App
             var email = NewEmail();
             var phone = LoggedIn(Server, email);
             phone.Do("menu");
+            phone.Do("tap lblDeleteAccount");
+            WithoutService(() =>
+            {
+                var shown = phone.Do("answer " + AppResources.Yes);
+                Assert.Matches(@"\[loading off\]\n\[toast\] .+\n", shown);
+                Assert.Contains("lblLogOut", shown);
+            });
+
             phone.Do("tap lblDeleteAccount");
             Assert.Contains("[toast] Account deleted", phone.Do("answer " + AppResources.Yes));
             Assert.Contains("lblLogin", phone.Do("menu"));

@@ -9,7 +9,7 @@ namespace CartoonApp.Tests.App
         [InlineData(" ana.lopez-1@correo.com.mx ", true)]
         [InlineData("ana@correo", false)]
         [InlineData("ana correo.es", false)]
-        [InlineData("ana@correo.example", false)]
+        [InlineData("ana@correo.example", true)]
         [InlineData(null, false)]
         public void IsEmailVerify_accepts_only_well_formed_addresses(string address, bool expected)
         {

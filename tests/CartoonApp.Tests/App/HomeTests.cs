@@ -89,6 +89,8 @@ namespace CartoonApp.Tests.App
             Assert.Matches(@"row 0:\s+label: El gato madrugador\s+image: http\S+comic=1\s+label: \d+ visitas\s+button btnpurchase \[PurchaseButtonclick\]:  Comprar ahora \n", home);
             Assert.DoesNotContain("row 1:", home);
             Assert.Contains("label: El perro filósofo", phone.Do("tap btn2"));
+            WithoutService(() => Assert.DoesNotContain("[crash]", phone.Do("tap btn1")));
+            Assert.True(Shows(phone, "grdNoRecordFound"));
 
             phone = Start(folder);
             Assert.DoesNotContain("== promotion", phone.Do("tap Handle_Tapped"));

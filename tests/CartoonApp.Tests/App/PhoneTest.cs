@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
 using CartoonApp.Host;
 using Plugin.InAppBilling;
 using PayPal.Forms;
@@ -42,6 +44,21 @@ namespace CartoonApp.Tests.App
         protected ServerFixture Server { get; }
 
         protected static string NewDataFolder() => Path.Combine(Path.GetTempPath(), "cartoon-tests", Guid.NewGuid().ToString("N"));
+
+        /// <summary>Runs the action with no way to the service: every request goes through a proxy that is not there.</summary>
+        protected static void WithoutService(Action action)
+        {
+            var (proxy, clientProxy) = (WebRequest.DefaultWebProxy, HttpClient.DefaultProxy);
+            WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                (WebRequest.DefaultWebProxy, HttpClient.DefaultProxy) = (proxy, clientProxy);
+            }
+        }
 
         /// <summary>A phone process starts with the app's statics as the app sets them, and the unpaid store.</summary>
         protected static Phone Start(string dataFolder = null, string platform = "Android", bool offline = false)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using CartoonApp.Resources;
 using CartoonApp.Storage;
@@ -38,7 +39,7 @@ namespace CartoonApp.Tests.App
             phone.Do("type txtFirstName Ana");
             phone.Do("type txtLastName Lopez");
             phone.Do("type txtEmail ana.lopez@correo.es");
-            phone.Do("type txtAddress Calle Mayor 1");
+            phone.Do("type txtAddress Calle Mayor 1 & 2 #B");
             phone.Do("type txtCity Madrid");
 
             var shown = phone.Do("tap actioncheckOutclick");
@@ -49,9 +50,11 @@ namespace CartoonApp.Tests.App
             }
             Assert.Contains("== SidemenuDetail", shown);
             Assert.Contains(AppResources.Purchased, shown);
-            var order = Assert.Single(orders.Queries);
-            foreach (var field in new[] { "name=Ana Lopez", "email=ana.lopez@correo.es", "delivery_address=Calle Mayor 1", "city=Madrid", "product_id=1" })
-                Assert.Contains(field, order);
+            var order = Assert.Single(orders.Queries).TrimStart('?').Split('&').Select(p => p.Split('=', 2)).ToList();
+            Assert.Equal(order.Select(p => p[0]).Distinct(), order.Select(p => p[0]));
+            var fields = order.ToDictionary(p => p[0], p => WebUtility.UrlDecode(p[1]));
+            foreach (var (key, value) in new[] { ("name", "Ana Lopez"), ("email", "ana.lopez@correo.es"), ("delivery_address", "Calle Mayor 1 & 2 #B"), ("city", "Madrid"), ("product_id", "1") })
+                Assert.Equal(value, fields[key]);
         }
 
         [Theory]
@@ -165,7 +168,7 @@ namespace CartoonApp.Tests.App
             }
         }
 
-        /// <summary>The decoded query of each order.php request that reaches the in-process web service while it lives.</summary>
+        /// <summary>The query of each order.php request that reaches the in-process web service while it lives.</summary>
         sealed class OrderSpy : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>, IDisposable
         {
             readonly List<IDisposable> subscriptions = new List<IDisposable>();
@@ -184,7 +187,7 @@ namespace CartoonApp.Tests.App
             public void OnNext(KeyValuePair<string, object> e)
             {
                 if (e.Key == "Microsoft.AspNetCore.Hosting.HttpRequestIn.Start" && e.Value is HttpContext context && context.Request.Path == "/order.php")
-                    lock (queries) queries.Add(Uri.UnescapeDataString(context.Request.QueryString.Value ?? ""));
+                    lock (queries) queries.Add(context.Request.QueryString.Value ?? "");
             }
 
             public void OnCompleted() { }

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using CartoonApp.APIs.HelperClasses;
+using System.Net;
 using System.Net.Http;
 using Xamarin.Forms;
 using RestSharp;
@@ -103,14 +104,13 @@ namespace CartoonApp.APIs.APICalls
         public async Task<RepsonseResult<ge_purchaseDetails.RootObject>> PurchaseAPICall(ge_purchaseDetails.purchaseDetails request)
         {
             var requestStr = "user_id=" + request.user_id +
-                             "&name=" + request.name +
-                             "&email=" + request.email +
-                             "&city=" + request.city +
-                             "&delivery_address=" + request.delivery_address +
-                             "&transactionid=" + request.transactionid +
+                             "&name=" + WebUtility.UrlEncode(request.name) +
+                             "&email=" + WebUtility.UrlEncode(request.email) +
+                             "&city=" + WebUtility.UrlEncode(request.city) +
+                             "&delivery_address=" + WebUtility.UrlEncode(request.delivery_address) +
+                             "&transactionid=" + WebUtility.UrlEncode(request.transactionid) +
                              "&product_id=" + request.product_id;
             CustomRequest request1 = new CustomRequest(string.Format(ServiceConstants.PurchaseAPI, requestStr), HttpMethod.Get);
-            request1.AddObjectAsParameter(request);
             return await request1.ServiceResponse<ge_purchaseDetails.RootObject>();
         }
 

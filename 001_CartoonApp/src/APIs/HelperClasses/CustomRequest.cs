@@ -51,7 +51,7 @@ namespace CartoonApp.APIs.HelperClasses
         {
             var dictionary = data.GetType().GetRuntimeProperties()
                         .Where(p => p.GetValue(data, null) != null)
-                         .ToList().ToDictionary(p => p.Name, p => p.GetValue(data, null).ToString());
+                         .ToList().ToDictionary(p => p.Name, p => WebUtility.UrlEncode(p.GetValue(data, null).ToString()));
 
             foreach (var item in dictionary)
             {

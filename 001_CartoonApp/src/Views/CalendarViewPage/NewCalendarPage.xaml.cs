@@ -28,7 +28,7 @@ namespace CartoonApp.Views.CalendarViewPage
             try
             {
                 Calendar calendarObj = (Calendar)sender;
-                if (calendarObj.SelectedDate.Value < Convert.ToDateTime("03/01/2019"))
+                if (calendarObj.SelectedDate == null || calendarObj.SelectedDate.Value < Convert.ToDateTime("03/01/2019", System.Globalization.CultureInfo.InvariantCulture))
                 {
                     isDateSelected = false;
                 }

@@ -311,13 +311,13 @@ namespace CartoonApp.Views.Menu
                              new KeyValuePair<string, string>("user_id", App.objLoggedInUser.user_id.ToString()),
                         });
 
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             client.BaseAddress = new Uri("https://cartoons.example/wp-content/themes/comicpress/webservices/");
             client.DefaultRequestHeaders.Add("Accept", "application/json");
             Console.WriteLine(loginContent);
             try
             {
-                var response = await client.PostAsync(ServiceConstants.DeleteAccount, loginContent).Result.Content.ReadAsStringAsync();
+                var response = await (await client.PostAsync(ServiceConstants.DeleteAccount, loginContent)).Content.ReadAsStringAsync();
                 Console.WriteLine(response);
                 delete_account = JsonConvert.DeserializeObject<delete_account>(response);
 
@@ -343,7 +343,7 @@ namespace CartoonApp.Views.Menu
                 ex.Message.ToString();
                 Loading.IsLoading(false);
                 Console.WriteLine(ex.Message.ToString());
-                throw;
+                new ShowSnackbar(ex.Message);
             }
 
 

@@ -323,10 +323,13 @@ namespace CartoonApp.Views.Menu
                 }
                 else
                 {
-                    Loading.IsLoading(false);
-                    grdNoRecordFound.IsVisible = true;
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        Loading.IsLoading(false);
+                        grdNoRecordFound.IsVisible = true;
 
-                    new ShowSnackbar(response.Item2.ToString());
+                        new ShowSnackbar(response.Item2.ToString());
+                    });
                 }
             });
         }
@@ -526,7 +529,7 @@ namespace CartoonApp.Views.Menu
 
             objgetApi = new GetApi();
 
-            var response = objgetApi.CallToPromotionalMessage(AppConstants.Language);
+            var response = await Task.Run(() => objgetApi.CallToPromotionalMessage(AppConstants.Language));
 
             if (response.Item2 == "OK")
             {

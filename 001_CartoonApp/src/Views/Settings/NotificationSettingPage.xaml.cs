@@ -73,6 +73,8 @@ namespace CartoonApp.Views.Settings
             }
             catch (Exception ex)
             {
+                Loading.IsLoading(false);
+                new ShowSnackbar(ex.Message);
             }
         }
         public async void updateSettingDetail()
@@ -82,6 +84,8 @@ namespace CartoonApp.Views.Settings
                 if (objSwitch.IsToggled)
                 {
                     receive_notification = "1";
+                    if (SelectedTime == null)
+                        Handle_Unfocused(notificationPicker, null);
                     time = SelectedTime;
                 }
                 else
@@ -104,6 +108,8 @@ namespace CartoonApp.Views.Settings
             }
             catch (Exception ex)
             {
+                Loading.IsLoading(false);
+                new ShowSnackbar(ex.Message);
             }
         }
         private void actionSubmitclick(object sender, EventArgs e)

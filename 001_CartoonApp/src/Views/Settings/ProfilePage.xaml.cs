@@ -60,7 +60,7 @@ namespace CartoonApp.Views.Settings
                 if (data.status.ToLower() == "200")
                 {
 
-                    StorageMethod.LoginUserSetting = JsonConvert.SerializeObject(objLogin);
+                    StorageMethod.LoginUserSetting = JsonConvert.SerializeObject(App.objLoggedInUser);
                     var getProfile = data.result;
                     App.objLoggedInUser.id = getProfile.id;
                     App.objLoggedInUser.email = getProfile.email;

@@ -78,7 +78,7 @@ namespace CartoonApp.Views.Wallpaper
         {
             Loading.IsLoading(true);
             objgetApi = new GetApi();
-            (string, string) response = objgetApi.CallToGetListofWallpapers();
+            (string, string) response = await Task.Run(() => objgetApi.CallToGetListofWallpapers());
 
             if (response.Item2 == "OK")
             {
