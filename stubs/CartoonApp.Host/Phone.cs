@@ -54,7 +54,6 @@ namespace CartoonApp.Host
         {
             Settings = settings;
             Dispatcher = new Dispatcher(e => Show("[crash] " + e.GetBaseException().Message));
-            _ = NetworkActivity.Busy; // watches the network from the first start
         }
 
         /// <summary>What a platform head does: Forms' services, the app's device services, then App itself, started and shown.</summary>
@@ -139,7 +138,7 @@ namespace CartoonApp.Host
             for (var waited = 0; quiet < 5 && waited < timeoutMs; waited += 20)
             {
                 Thread.Sleep(20);
-                quiet = Dispatcher.IsIdle(OpenAlert != null) && (!Loading || waited >= LoadingPatience) ? quiet + 1 : 0;
+                quiet = Dispatcher.IsIdle(OpenAlert != null) && (!loading || waited >= LoadingPatience) ? quiet + 1 : 0;
             }
         }
 
@@ -169,19 +168,19 @@ namespace CartoonApp.Host
         public AlertArguments OpenAlert => alerts.FirstOrDefault(a => !a.Result.Task.IsCompleted);
 
         /// <summary>Whether the loading indicator shows: the user waits for it, a few seconds at most.</summary>
-        public bool Loading { get; private set; }
+        bool loading;
 
         const int LoadingPatience = 3000;
 
         void IUserDialogs.ShowLoading(string title)
         {
-            Loading = true;
+            loading = true;
             Show("[loading] " + title);
         }
 
         void IUserDialogs.HideLoading()
         {
-            Loading = false;
+            loading = false;
             Show("[loading off]");
         }
 

@@ -1,8 +1,6 @@
 // Stand-in for a phone's platform head: the main thread, timers, device facts and the services Forms asks of a platform.
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
@@ -44,7 +42,7 @@ namespace CartoonApp.Host
         public volatile bool Animating;
 
         /// <summary>Nothing queued, no animation, and no async void handler still running (one that waits on an open alert may be left).</summary>
-        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && !Animating && !NetworkActivity.Busy && (Volatile.Read(ref operations) == 0 || alertOpen);
+        public bool IsIdle(bool alertOpen) => Volatile.Read(ref queued) == 0 && !Animating && (Volatile.Read(ref operations) == 0 || alertOpen);
 
         void Loop()
         {
@@ -88,34 +86,6 @@ namespace CartoonApp.Host
         public override SynchronizationContext CreateCopy() => this;
 
         public void Stop() => queue.CompleteAdding();
-    }
-
-    /// <summary>The phone's network activity: the HTTP requests sent from any thread and not yet answered.</summary>
-    sealed class NetworkActivity : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
-    {
-        static int open;
-
-        static NetworkActivity() => DiagnosticListener.AllListeners.Subscribe(new NetworkActivity());
-
-        public static bool Busy => Volatile.Read(ref open) > 0;
-
-        public void OnNext(DiagnosticListener listener)
-        {
-            if (listener.Name == "HttpHandlerDiagnosticListener")
-                listener.Subscribe(this);
-        }
-
-        public void OnNext(KeyValuePair<string, object> e)
-        {
-            if (e.Key == "System.Net.Http.HttpRequestOut.Start")
-                Interlocked.Increment(ref open);
-            else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
-                Interlocked.Decrement(ref open);
-        }
-
-        public void OnCompleted() { }
-
-        public void OnError(Exception error) { }
     }
 
     /// <summary>Forms keeps one ticker for the process: it ticks on the main thread of the phone started last.</summary>
