@@ -116,16 +116,16 @@ namespace CartoonApp.APIs.APICalls
 
         public async Task<RepsonseResult<get_settingDetail.RootObject>> getSetting()
         {
-            string a = "user_id=" + App.objLoggedInUser.user_id.ToString();
-            CustomRequest request1 = new CustomRequest(string.Format(ServiceConstants.GetSettings, a), HttpMethod.Get);
+            string requestStr = "user_id=" + App.objLoggedInUser.user_id.ToString();
+            CustomRequest request1 = new CustomRequest(string.Format(ServiceConstants.GetSettings, requestStr), HttpMethod.Get);
             return await request1.ServiceResponse<get_settingDetail.RootObject>();
         }
 
         public async Task<RepsonseResult<get_ComicDays.ComicDaysData>> getComicDays(get_ComicDays.ComicDaysPostResponse  request)
         {
-            string a = "language=" + request.language + 
+            string requestStr = "language=" + request.language + 
                        "&subscribed=" + request.subscribed;
-            CustomRequest request1 = new CustomRequest(string.Format(ServiceConstants.GetComicDays, a), HttpMethod.Get);
+            CustomRequest request1 = new CustomRequest(string.Format(ServiceConstants.GetComicDays, requestStr), HttpMethod.Get);
             return await request1.ServiceResponse<get_ComicDays.ComicDaysData>();
         }
 
