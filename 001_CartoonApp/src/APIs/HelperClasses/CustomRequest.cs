@@ -115,7 +115,7 @@ namespace CartoonApp.APIs.HelperClasses
 
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
-                    string json = (string)response.Content.ToString();
+                    string json = response.Content;
                     if (!string.IsNullOrWhiteSpace(json))
                     {
                         serviceResponse.Response = JsonConvert.DeserializeObject<T>(json);
