@@ -24,14 +24,14 @@ namespace CartoonApp.Views.SignUp
 
         void actionTextChanged(object sender, TextChangedEventArgs e)
         {
-            var e1 = (Entry)sender;
+            var edt = (Entry)sender;
 
-            if (e1 != null)
+            if (edt != null)
             {
                 // StyleId values "1" to "5" are set on the entries in the XAML and choose which
                 // icon to switch, so changing one there stops that icon updating. Whitespace-only
                 // text counts as empty and shows the light icon.
-                if (e1.StyleId == "1")
+                if (edt.StyleId == "1")
                 {
                     if (!string.IsNullOrWhiteSpace(e.NewTextValue))
                     {
@@ -42,7 +42,7 @@ namespace CartoonApp.Views.SignUp
                         imgFirstName.Source = "icUserLight";
                     }
                 }
-                else if (e1.StyleId == "2")
+                else if (edt.StyleId == "2")
                 {
                     if (!string.IsNullOrWhiteSpace(e.NewTextValue))
                     {
@@ -53,7 +53,7 @@ namespace CartoonApp.Views.SignUp
                         imgLastName.Source = "icUserLight";
                     }
                 }
-                else if (e1.StyleId == "3")
+                else if (edt.StyleId == "3")
                 {
                     if (!string.IsNullOrWhiteSpace(e.NewTextValue))
                     {
@@ -64,7 +64,7 @@ namespace CartoonApp.Views.SignUp
                         imgEmail.Source = "icEmailLight";
                     }
                 }
-                else if (e1.StyleId == "4")
+                else if (edt.StyleId == "4")
                 {
                     if (!string.IsNullOrWhiteSpace(e.NewTextValue))
                     {
@@ -75,7 +75,7 @@ namespace CartoonApp.Views.SignUp
                         imgPassword.Source = "icPasswordLight";
                     }
                 }
-                else if (e1.StyleId == "5")
+                else if (edt.StyleId == "5")
                 {
                     if (!string.IsNullOrWhiteSpace(e.NewTextValue))
                     {
