@@ -11,39 +11,39 @@ namespace Xamarin.PayPal.Android.CalraLia.Payment
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='APPLICATION_ID']"
 		[global::Android.Runtime.Register ("APPLICATION_ID")]
-		public const string ApplicationId = (string) "io.card.payment";
+		public const string ApplicationId = "io.card.payment";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='BUILD_TIME']"
 		[global::Android.Runtime.Register ("BUILD_TIME")]
-		public const string BuildTime = (string) "06/15/2016 15:23:04 -0500";
+		public const string BuildTime = "06/15/2016 15:23:04 -0500";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='BUILD_TYPE']"
 		[global::Android.Runtime.Register ("BUILD_TYPE")]
-		public const string BuildType = (string) "release";
+		public const string BuildType = "release";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='DEBUG']"
 		[global::Android.Runtime.Register ("DEBUG")]
-		public const bool Debug = (bool) false;
+		public const bool Debug = false;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='FLAVOR']"
 		[global::Android.Runtime.Register ("FLAVOR")]
-		public const string Flavor = (string) "";
+		public const string Flavor = "";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='PRODUCT_NAME']"
 		[global::Android.Runtime.Register ("PRODUCT_NAME")]
-		public const string ProductName = (string) "card.io-Android-SDK";
+		public const string ProductName = "card.io-Android-SDK";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='PRODUCT_VERSION']"
 		[global::Android.Runtime.Register ("PRODUCT_VERSION")]
-		public const string ProductVersion = (string) "5.4.0";
+		public const string ProductVersion = "5.4.0";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='VERSION_CODE']"
 		[global::Android.Runtime.Register ("VERSION_CODE")]
-		public const int VersionCode = (int) 2;
+		public const int VersionCode = 2;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='io.card.payment']/class[@name='BuildConfig']/field[@name='VERSION_NAME']"
 		[global::Android.Runtime.Register ("VERSION_NAME")]
-		public const string VersionName = (string) "1.0";
+		public const string VersionName = "1.0";
 		/// <summary>
 		/// The values above are C# constants, so they are compiled into calling assemblies. A newer
 		/// Java library leaves them unchanged until those assemblies are rebuilt. This table serves
