@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CartoonApp.Tests.App
 {
-    /// <summary>Issue 7's jobs, each tried as a user would: comic checkout, subscription plans, about us, side menu extras.</summary>
+    /// <summary>The purchase jobs, each tried as a user would: comic checkout, subscription plans, about us, side menu extras.</summary>
     public class PurchaseMenuTests : PhoneTest
     {
         public PurchaseMenuTests(ServerFixture server) : base(server)
