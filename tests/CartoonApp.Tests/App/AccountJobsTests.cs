@@ -28,9 +28,9 @@ namespace CartoonApp.Tests.App
             return phone.Do("tap OnClose");
         }
 
-        internal static Phone AtLogin(string dataFolder = null)
+        internal static Phone AtLogin(string dataFolder = null, string platform = "Android")
         {
-            var phone = Start(dataFolder);
+            var phone = Start(dataFolder, platform);
             Home(phone);
             phone.Do("menu");
             Assert.Contains("== LoginPage", phone.Do("tap lblLogin"));
@@ -44,10 +44,10 @@ namespace CartoonApp.Tests.App
             return phone.Do("tap btnLoginAction");
         }
 
-        internal static Phone LoggedIn(ServerFixture server, string email, string dataFolder = null)
+        internal static Phone LoggedIn(ServerFixture server, string email, string dataFolder = null, string platform = "Android")
         {
             Register(server, email);
-            var phone = AtLogin(dataFolder);
+            var phone = AtLogin(dataFolder, platform);
             Assert.Contains("alert: Cartoon:", LogIn(phone, email));
             phone.Do("answer OK");
             return phone;

@@ -31,7 +31,7 @@ namespace CartoonApp.Tests.App
         public void A_paid_checkout_sends_the_form_to_order_php_and_the_home_marks_the_comic_purchased(string platform)
         {
             using var orders = new OrderSpy();
-            var phone = PurchaseMenuTests.StartLoggedIn(platform);
+            var phone = AccountJobsTests.LoggedIn(Server, AccountJobsTests.NewEmail(), platform: platform);
             CrossInAppBilling.Current = new PayingStore();
             CrossPayPalManager.Current = new PayPalSheet(PayPalStatus.Successful);
             phone.Do("tap btnpurchase");
@@ -63,7 +63,7 @@ namespace CartoonApp.Tests.App
         public void On_iOS_a_checkout_that_PayPal_does_not_pay_buys_nothing(PayPalStatus status)
         {
             using var orders = new OrderSpy();
-            var phone = PurchaseMenuTests.StartLoggedIn("iOS");
+            var phone = AccountJobsTests.LoggedIn(Server, AccountJobsTests.NewEmail(), platform: "iOS");
             var sheet = new PayPalSheet(status);
             CrossPayPalManager.Current = sheet;
             phone.Do("tap btnpurchase");

@@ -1,6 +1,4 @@
 using System;
-using CartoonApp.APIs.APICalls;
-using CartoonApp.APIs.Models;
 using CartoonApp.Host;
 using CartoonApp.Interfaces;
 using CartoonApp.Resources;
@@ -18,24 +16,6 @@ namespace CartoonApp.Tests.App
         {
         }
 
-        /// <summary>A user registered on the server, then logged in through the side menu's login page; the phone shows the home.</summary>
-        internal static Phone StartLoggedIn(string platform = "Android")
-        {
-            var email = "p7" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@correo.es";
-            var registered = new GetApi().registration(new get_registration.registration { email = email, password = "clave77", first_name = "Ana", last_name = "Lopez" }).GetAwaiter().GetResult();
-            Assert.True(registered.Response.status, registered.Response.message);
-            var phone = Start(platform: platform);
-            phone.Do("tap actionLoadHome");
-            phone.Do("tap OnClose");
-            phone.Do("menu");
-            phone.Do("tap lblLogin");
-            phone.Do("type txtEmail " + email);
-            phone.Do("type txtPassword clave77");
-            phone.Do("tap btnLoginAction");
-            Assert.Contains("== SidemenuDetail", phone.Do("answer OK"));
-            return phone;
-        }
-
         /// <summary>The guest's subscription page, opened from the splash page's subscribe.</summary>
         internal static Phone StartOnSubscriptionPage(string platform = "Android")
         {
@@ -48,7 +28,7 @@ namespace CartoonApp.Tests.App
         [Fact]
         public void Comic_checkout_shows_the_comic_then_asks_the_store_which_answers_unpaid()
         {
-            var phone = StartLoggedIn();
+            var phone = AccountJobsTests.LoggedIn(Server, AccountJobsTests.NewEmail());
             var detail = phone.Do("tap btnpurchase");
             Assert.Contains("lblTitle: El gato madrugador", detail);
             Assert.Contains("lblPrice: 0.99", detail);
@@ -104,7 +84,7 @@ namespace CartoonApp.Tests.App
         [Fact]
         public void Side_menu_extras_contact_share_rate_help_and_home()
         {
-            var phone = StartLoggedIn();
+            var phone = AccountJobsTests.LoggedIn(Server, AccountJobsTests.NewEmail());
             phone.Do("menu");
             Assert.Contains("[open] mailto:contact@mail.example", phone.Do("tap lblContactUs"));
             Assert.Contains("[share] https://play.google.com/store/apps/details?id=com.example.cartoonapp", phone.Do("tap lblShare"));

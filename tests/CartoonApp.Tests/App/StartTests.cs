@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CartoonApp.Tests.App
 {
-    public class StartTests : PhoneTest
+    public class StartTests : ComicsPhoneTest
     {
         public StartTests(ServerFixture server) : base(server)
         {
@@ -80,18 +80,6 @@ namespace CartoonApp.Tests.App
             Assert.Equal(promotion, CartoonApp.App.isFirstTimePromotionalMessage);
         }
 
-        static Phone StartLoggedIn()
-        {
-            var data = NewDataFolder();
-            Start(data).OnMain(() =>
-            {
-                StorageMethod.LoginStatus = "LOGIN";
-                StorageMethod.FreeUser = "NO";
-                StorageMethod.LoginUserSetting = "{\"user_id\":7,\"id\":7,\"email\":\"ana@correo.es\",\"first_name\":\"Ana\"}";
-            });
-            return Start(data);
-        }
-
         [Fact]
         public void On_start_the_app_subscribes_to_general_and_takes_the_device_token()
         {
@@ -101,6 +89,8 @@ namespace CartoonApp.Tests.App
             Assert.Equal(phone.Settings.PushToken, CartoonApp.App.deviceToken);
             Assert.Contains("[notification] hola", phone.Do("push body=hola"));
         }
+
+        static Phone StartLoggedIn() => Start(LoggedIn("{\"user_id\":7,\"id\":7,\"email\":\"ana@correo.es\",\"first_name\":\"Ana\"}", subscribed: false));
 
         [Fact]
         public void A_received_image_notification_asks_and_on_Ok_shows_the_image()
